@@ -51,10 +51,12 @@ public class Inventory : MonoBehaviour
     }
 
     /// <summary>
-    /// Where a stack of that id is in a slot, adds the amount to it and returns true.
+    /// Where a stack of that id is in a slot, adds the amount to it and returns true. GameController asks this
+    /// before it reads ItemsInInventory, so the list is rebuilt first: stacks removed since are not counted.
     /// </summary>
     public bool checkIfItemAllreadyExist(int id, int value)
     {
+        updateItemList();
         foreach (ItemOnObject stack in transform.GetChild(1).GetComponentsInChildren<ItemOnObject>(true))
         {
             if (stack.item.itemID == id)
