@@ -28,7 +28,7 @@ public static class Program
             }
             catch (Exception e)
             {
-                Console.WriteLine("Can't follow \"" + line + "\": " + e.Message);
+                Console.WriteLine("Can't follow \"" + line + "\": " + (e.InnerException ?? e).Message);
             }
         }
         PlayerPrefs.Save();

@@ -97,6 +97,13 @@ public abstract class GamePlay
         return GameObject.Find("Button-Fire").transform.GetChild(index).GetChild(0).GetComponent<Image>().fillAmount;
     }
 
+    protected void Use(string stack, string type)
+    {
+        Select(stack);
+        game.HandleConsumeItems(type);
+        Engine.Frame();
+    }
+
     protected void Craft(string recipe)
     {
         game.CraftPanelActive();

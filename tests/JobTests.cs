@@ -204,14 +204,10 @@ public class JobTests : GamePlay
         Load(5, "Apple", 3, "Wood", 4);
         Fps.hungerPoints = 50f;
         game.ActiveInventoryDlg();
-        Select("Inventory/Slots/Slot 0/Apple");
-        game.HandleConsumeItems("Consume");
-        Engine.Frame();
+        Use("Inventory/Slots/Slot 0/Apple", "Consume");
         Assert.Equal(45f, Fps.hungerPoints);
         Assert.Equal(2, Count("Apple"));
-        Select("Inventory/Slots/Slot 1/Wood");
-        game.HandleConsumeItems("Delete");
-        Engine.Frame();
+        Use("Inventory/Slots/Slot 1/Wood", "Delete");
         Assert.Equal(0, Count("Wood"));
     }
 

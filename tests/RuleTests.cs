@@ -109,28 +109,21 @@ public class RuleTests : GamePlay
         Load(5, "Apple", 2, "Coconut", 2, "CookedMeat", 2);
         game.ActiveInventoryDlg();
         Fps.hungerPoints = 2f;
-        Select("Slot 0/Apple");
-        game.HandleConsumeItems("Consume");
-        Engine.Frame();
+        Use("Slot 0/Apple", "Consume");
         Assert.Equal(0f, Fps.hungerPoints);
         Assert.Equal(2, Count("Apple"));
         Fps.hitPoints = 90f;
-        game.HandleConsumeItems("Consume");
-        Engine.Frame();
+        Use("Slot 0/Apple", "Consume");
         Assert.Equal(1, Count("Apple"));
         Assert.Equal(95f, Fps.hitPoints);
         Fps.thirstPoints = 2f;
-        Select("Slot 1/Coconut");
-        game.HandleConsumeItems("Consume");
-        Engine.Frame();
+        Use("Slot 1/Coconut", "Consume");
         Assert.Equal(0f, Fps.thirstPoints);
         Assert.Equal(2, Count("Coconut"));
         Fps.hungerPoints = 60f;
         Fps.thirstPoints = 30f;
         Fps.hitPoints = 40f;
-        Select("Slot 2/CookedMeat");
-        game.HandleConsumeItems("Consume");
-        Engine.Frame();
+        Use("Slot 2/CookedMeat", "Consume");
         Assert.Equal(new[] { 10f, 10f, 90f }, new[] { Fps.hungerPoints, Fps.thirstPoints, Fps.hitPoints });
         Assert.Equal(1, Count("CookedMeat"));
     }
@@ -145,9 +138,7 @@ public class RuleTests : GamePlay
         game.additeminventory(45, 2);
         Assert.Equal(21, Count("Wood"));
         game.ActiveInventoryDlg();
-        Select("Slot 19/Stone");
-        game.HandleConsumeItems("Delete");
-        Engine.Frame();
+        Use("Slot 19/Stone", "Delete");
         game.additeminventory(36, 1);
         Assert.Equal(1, Count("Apple"));
     }
