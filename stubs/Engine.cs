@@ -79,8 +79,7 @@ namespace UnityEngine
         public static void Frame()
         {
             frameCount++;
-            Time.deltaTime = FrameTime * Time.timeScale;
-            Time.time += Time.deltaTime;
+            Time.time += FrameTime * Time.timeScale;
             foreach (MonoBehaviour behaviour in Live())
             {
                 if (!behaviour.started)

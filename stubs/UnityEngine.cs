@@ -148,11 +148,6 @@ namespace UnityEngine
             get { return gameObject.transform; }
         }
 
-        public string tag
-        {
-            get { return gameObject.tag; }
-        }
-
         public override string name
         {
             get { return gameObject.name; }
@@ -356,7 +351,6 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float time;
-        public static float deltaTime;
     }
 
     public static class SleepTimeout
@@ -372,7 +366,6 @@ namespace UnityEngine
     public enum NetworkReachability
     {
         NotReachable,
-        ReachableViaCarrierDataNetwork,
         ReachableViaLocalAreaNetwork
     }
 
