@@ -13,6 +13,11 @@ public class Inventory : MonoBehaviour
     public ItemDataBaseList itemDatabase;
     public List<Item> ItemsInInventory = new List<Item>();
 
+    ItemOnObject[] stacks()
+    {
+        return transform.GetChild(1).GetComponentsInChildren<ItemOnObject>(true);
+    }
+
     public void openInventory()
     {
         gameObject.SetActive(true);
@@ -57,7 +62,7 @@ public class Inventory : MonoBehaviour
     public bool checkIfItemAllreadyExist(int id, int value)
     {
         updateItemList();
-        foreach (ItemOnObject stack in transform.GetChild(1).GetComponentsInChildren<ItemOnObject>(true))
+        foreach (ItemOnObject stack in stacks())
         {
             if (stack.item.itemID == id)
             {
@@ -72,7 +77,7 @@ public class Inventory : MonoBehaviour
     public void updateItemList()
     {
         ItemsInInventory.Clear();
-        foreach (ItemOnObject stack in transform.GetChild(1).GetComponentsInChildren<ItemOnObject>(true))
+        foreach (ItemOnObject stack in stacks())
         {
             ItemsInInventory.Add(stack.item);
         }
@@ -83,7 +88,7 @@ public class Inventory : MonoBehaviour
     /// </summary>
     public void stackableSettings()
     {
-        foreach (ItemOnObject stack in transform.GetChild(1).GetComponentsInChildren<ItemOnObject>(true))
+        foreach (ItemOnObject stack in stacks())
         {
             stack.GetComponent<Text>().text = stack.item.itemValue.ToString();
         }

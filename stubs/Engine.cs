@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's player loop: it keeps the scene's objects and runs the frames that Unity
 // would run (Awake, Start, Update, Invoke, coroutines, Destroy at the end of the frame, scene loads).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -70,7 +69,7 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            for (int i = 0; i < Math.Round(seconds * 60f); i++)
+            for (int i = 0; i < Math.Round(seconds / FrameTime); i++)
             {
                 Frame();
             }
