@@ -207,6 +207,7 @@ public class JobTests : GamePlay
         Use("Inventory/Slots/Slot 0/Apple", "Consume");
         Assert.Equal(45f, Fps.hungerPoints);
         Assert.Equal(2, Count("Apple"));
+        Assert.Equal("2", GameObject.Find("Inventory/Slots/Slot 0/Apple").GetComponent<Text>().text);
         Use("Inventory/Slots/Slot 1/Wood", "Delete");
         Assert.Equal(0, Count("Wood"));
     }
