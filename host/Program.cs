@@ -65,6 +65,10 @@ public static class Program
             Found(path).GetComponent<Slider>().value = float.Parse(words[words.Length - 1], CultureInfo.InvariantCulture);
             Engine.Frame();
         }
+        else if (words[0] == "InappAdded")
+        {
+            throw new InvalidOperationException("the store calls it after a paid purchase, and the host is no store");
+        }
         else
         {
             GameController game = UnityEngine.Object.FindObjectOfType<GameController>();
@@ -112,6 +116,36 @@ public static class Program
             if (slider != null)
             {
                 line += " value=" + slider.value;
+            }
+            FPSPlayer player = go.GetComponent<FPSPlayer>();
+            WeaponBehavior weapon = go.GetComponent<WeaponBehavior>();
+            CameraControl cameraControl = go.GetComponent<CameraControl>();
+            Animator animator = go.GetComponent<Animator>();
+            AudioSource audio = go.GetComponent<AudioSource>();
+            Vector3 scale = go.transform.localScale;
+            if (player != null)
+            {
+                line += " hitPoints=" + player.hitPoints + " hungerPoints=" + player.hungerPoints + " thirstPoints=" + player.thirstPoints;
+            }
+            if (weapon != null)
+            {
+                line += " haveWeapon=" + weapon.haveWeapon;
+            }
+            if (cameraControl != null)
+            {
+                line += " thirdPersonActive=" + cameraControl.thirdPersonActive;
+            }
+            if (animator != null && animator.state != null)
+            {
+                line += " state=" + animator.state;
+            }
+            if (audio != null)
+            {
+                line += " playing=" + audio.isPlaying + " volume=" + audio.volume;
+            }
+            if (scale.x != 1f || scale.y != 1f || scale.z != 1f)
+            {
+                line += " scale=(" + scale.x + ", " + scale.y + ", " + scale.z + ")";
             }
             Console.WriteLine(line);
             Show(Enumerable.Range(0, go.transform.childCount).Select(i => go.transform.GetChild(i).gameObject).ToArray(), indent + "  ");
