@@ -660,7 +660,7 @@ public class GameController : MonoBehaviour {
         // shows the current mission's child.
         Missions.GetChild(PlayerPrefs.GetInt("Mission")).GetChild(1).gameObject.SetActive(true);
         PlayerPrefs.SetFloat("Hunger", 100f);       
-        // The one-second delay lets the destroyed stacks disappear before the inventory is saved.
+        // The inventory is saved a second after the apples are taken.
         Invoke("UpdateInventoryUser", 1.0f);        
         Invoke("EndResultNextMission", 5f);
         PlayerPrefs.SetInt("Mission", (PlayerPrefs.GetInt("Mission") + 1));
@@ -1048,13 +1048,13 @@ public class GameController : MonoBehaviour {
 
         // This runs before the craft itself, so the rope that is about to be made is added by
         // hand. For example, holding 4 ropes gives 4 + 1 = 5, which schedules the mission
-        // completion.
+        // completion, once, when this press crafts a rope.
         if (PlayerPrefs.GetInt("Mission") == 9)
         {
             // tempcount holds the count taken before this craft, so it does not include the item
             // being made now.
             tempcount = ropecount;
-            if (tempcount + 1 >= 5)
+            if (tempcount + 1 >= 5 && CraftItemName == "Rope" && fibercount >= 3 && !IsInvoking("OpenTaskDone"))
             {
                 Invoke("OpenTaskDone", 1.7f);
             }
@@ -1064,7 +1064,7 @@ public class GameController : MonoBehaviour {
         if (PlayerPrefs.GetInt("Mission") == 21)
         {
             tempcount = thickclothecount;
-            if (tempcount + 1 >= 5)
+            if (tempcount + 1 >= 5 && CraftItemName == "ThickClothes" && leathercount >= 3 && fibercount >= 2 && !IsInvoking("OpenTaskDone"))
             {
                 Invoke("OpenTaskDone", 1.7f);
             }
@@ -1773,7 +1773,7 @@ public class GameController : MonoBehaviour {
             InventoryPannel.transform.GetChild(4).gameObject.SetActive(false);
 
         }
-        // Saves a second after the change so that destroyed stacks are gone from the slots first.
+        // Saves a second after the change.
         Invoke("UpdateInventoryUser", 1.0f);
 
     }
@@ -1804,10 +1804,9 @@ public class GameController : MonoBehaviour {
                         {
 
                             num -= t.transform.GetChild(0).GetComponent<ItemOnObject>().item.itemValue;
-                            // Destroy only takes effect at the end of the frame. A count or save
-                            // run in the same frame would still see this stack, which is why
-                            // callers schedule UpdateInventoryUser a second later.
-                            Destroy(t.transform.GetChild(0).gameObject);
+                            // Removed at once, so a count run in the same frame, such as the
+                            // availability labels after a craft, no longer sees this stack.
+                            DestroyImmediate(t.transform.GetChild(0).gameObject);
 
                         }
                         else if (t.transform.GetChild(0).GetComponent<ItemOnObject>().item.itemValue > num)
@@ -2075,14 +2074,14 @@ public class GameController : MonoBehaviour {
 
     /// <summary>
     /// Moves the nearest `number` entries from AllPoint into distance_list, taking them out of
-    /// AllPoint. The list must have at least `number` entries, or indexing fails. For example, with
+    /// AllPoint. With fewer entries than `number`, it takes them all. For example, with
     /// distances 7, 3 and 5 and number 2, the first pass takes the entry at 3 and the second takes
     /// the entry at 5.
     /// </summary>
     public void FindDistance(List<GameObject> AllPoint, int number)
     {
         int index = 0;
-        for (int i = 0; i < number; i++)
+        for (int i = 0; i < number && AllPoint.Count > 0; i++)
         {
             index = 0;
             // Starts from entry 0, so index stays 0 when nothing is strictly closer.
@@ -2102,8 +2101,8 @@ public class GameController : MonoBehaviour {
     }
     string na;
     /// <summary>
-    /// Queues the three nearest wood pieces for automatic movement. WoodList shrinks by three on
-    /// each call.
+    /// Queues the three nearest wood pieces for automatic movement. WoodList shrinks by up to three
+    /// on each call.
     /// </summary>
     public void autocollection()
     {

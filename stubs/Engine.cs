@@ -140,7 +140,7 @@ namespace UnityEngine
             operation.isDone = true;
         }
 
-        static void Remove(Object obj)
+        internal static void Remove(Object obj)
         {
             GameObject go = obj as GameObject;
             if (go == null)

@@ -23,6 +23,11 @@ namespace UnityEngine
             Engine.destroyQueue.Add(obj);
         }
 
+        public static void DestroyImmediate(Object obj)
+        {
+            Engine.Remove(obj);
+        }
+
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (GameObject go in Engine.objects)
@@ -214,6 +219,11 @@ namespace UnityEngine
         public void Invoke(string methodName, float time)
         {
             Engine.invokes.Add(new Engine.Call { owner = this, method = methodName, due = Time.time + time });
+        }
+
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.invokes.Exists(c => c.owner == this && c.method == methodName);
         }
 
         public Coroutine StartCoroutine(IEnumerator routine)

@@ -403,6 +403,9 @@ public class JobTests : GamePlay
         game.autocollection();
         Assert.Equal(new[] { 5f, 12f, 25f }, game.distance_list.Select(t => t.position.x));
         Assert.Single(game.WoodList);
+        game.autocollection();
+        Assert.Equal(40f, game.distance_list.Last().position.x);
+        Assert.Empty(game.WoodList);
         Assert.True(GameController.automoveflag);
         Load(5, "Wood", 2);
         Assert.Contains("Wood", Output(() => game.ItemDetailOnClick(0)));

@@ -92,6 +92,12 @@ public class RuleTests : GamePlay
         Assert.Equal(5, Count("Rope"));
         Assert.Equal(10, PlayerPrefs.GetInt("Mission"));
         Assert.True(game.TaskDoneDlg.activeSelf);
+        Load(9, "Rope", 4, "Fiber", 6);
+        Craft("Axe");
+        Craft("Rope");
+        Craft("Rope");
+        Engine.Run(1.8f);
+        Assert.Equal(10, PlayerPrefs.GetInt("Mission"));
     }
 
     [Fact]
