@@ -148,7 +148,7 @@ public class GameController : MonoBehaviour {
     FPSPlayer fps;
     int tempcount;
     public static bool automoveflag;
-    bool mission2flag = true;
+    bool missionflag = true;
     public static int IndexofModel;
     public GameObject[] tutorialButtons;
 
@@ -382,54 +382,54 @@ public class GameController : MonoBehaviour {
             }
             rateusflag = false;
         }
-        // mission2flag is shared by every mission check, so each mission can complete only once
+        // missionflag is shared by every mission check, so each mission can complete only once
         // per scene load. It is never reset here, and the next mission starts with the next scene
         // load.
-        if (PlayerPrefs.GetInt("Mission") == 2 && mission2flag)
+        if (PlayerPrefs.GetInt("Mission") == 2 && missionflag)
         {
             // AppleCount and coconucount are static, so they survive scene loads. They are zeroed
             // on completion so they do not carry into a later mission.
             if (AppleCount >= 10)
             {
                 print("Task Complete");
-                mission2flag = false;
+                missionflag = false;
                 AppleCount = 0;
                 mission2handlefunc();
             }
         }
-        else if (PlayerPrefs.GetInt("Mission") == 3 && mission2flag)
+        else if (PlayerPrefs.GetInt("Mission") == 3 && missionflag)
         {
             if (coconucount >= 4)
             {
                 print("Task Complete");
-                mission2flag = false;
+                missionflag = false;
                 coconucount = 0;
                 mission3handlefunc();
             }
         }
-        else if (PlayerPrefs.GetInt("Mission") == 13 && mission2flag)
+        else if (PlayerPrefs.GetInt("Mission") == 13 && missionflag)
         {
             // The argument is how many AllCounter events the current mission needs. For example,
             // mission 13 needs 2 and mission 19 needs 10.
             MissionsHandler(2);
         }
-        else if (PlayerPrefs.GetInt("Mission") == 15 && mission2flag)
+        else if (PlayerPrefs.GetInt("Mission") == 15 && missionflag)
         {
             MissionsHandler(5);
         }
-        else if (PlayerPrefs.GetInt("Mission") == 16 && mission2flag)
+        else if (PlayerPrefs.GetInt("Mission") == 16 && missionflag)
         {
             MissionsHandler(4);
         }
-        else if (PlayerPrefs.GetInt("Mission") == 17 && mission2flag && bowflag)
+        else if (PlayerPrefs.GetInt("Mission") == 17 && missionflag && bowflag)
         {
             MissionsHandler(5);
         }
-        else if (PlayerPrefs.GetInt("Mission") == 19 && mission2flag)
+        else if (PlayerPrefs.GetInt("Mission") == 19 && missionflag)
         {
             MissionsHandler(10);
         }
-        else if (PlayerPrefs.GetInt("Mission") == 24 && mission2flag)
+        else if (PlayerPrefs.GetInt("Mission") == 24 && missionflag)
         {
             MissionsHandler(6);
         }
@@ -638,7 +638,7 @@ public class GameController : MonoBehaviour {
     {
         if (PlayerPrefs.GetInt("AllCounter", 0) >= quantity)
         {
-            mission2flag = false;
+            missionflag = false;
             PlayerPrefs.SetInt("AllCounter", 0);
             TaskDoneDlg.SetActive(true);
             PlayerPrefs.SetInt("Mission", PlayerPrefs.GetInt("Mission") + 1);
