@@ -146,7 +146,6 @@ public class GameController : MonoBehaviour {
     int[] listitemamount;
     Inventory _inventory;
     FPSPlayer fps;
-    int tempcount;
     public static bool automoveflag;
     bool missionflag = true;
     public static int IndexofModel;
@@ -1051,10 +1050,9 @@ public class GameController : MonoBehaviour {
         // completion, once, when this press crafts a rope.
         if (PlayerPrefs.GetInt("Mission") == 9)
         {
-            // tempcount holds the count taken before this craft, so it does not include the item
+            // ropecount holds the count taken before this craft, so it does not include the item
             // being made now.
-            tempcount = ropecount;
-            if (tempcount + 1 >= 5 && CraftItemName == "Rope" && fibercount >= 3 && !IsInvoking("OpenTaskDone"))
+            if (ropecount + 1 >= 5 && CraftItemName == "Rope" && fibercount >= 3 && !IsInvoking("OpenTaskDone"))
             {
                 Invoke("OpenTaskDone", 1.7f);
             }
@@ -1063,8 +1061,7 @@ public class GameController : MonoBehaviour {
         // Same prediction as mission 9, for the fifth Thick Clothes.
         if (PlayerPrefs.GetInt("Mission") == 21)
         {
-            tempcount = thickclothecount;
-            if (tempcount + 1 >= 5 && CraftItemName == "ThickClothes" && leathercount >= 3 && fibercount >= 2 && !IsInvoking("OpenTaskDone"))
+            if (thickclothecount + 1 >= 5 && CraftItemName == "ThickClothes" && leathercount >= 3 && fibercount >= 2 && !IsInvoking("OpenTaskDone"))
             {
                 Invoke("OpenTaskDone", 1.7f);
             }
