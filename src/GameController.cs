@@ -2093,10 +2093,9 @@ public class GameController : MonoBehaviour {
             }
             distance_list.Add(AllPoint[index].transform);
             AllPoint.RemoveAt(index);
-            print(distance + na);
+            print(distance);
         }
     }
-    string na;
     /// <summary>
     /// Queues the three nearest wood pieces for automatic movement. WoodList shrinks by up to three
     /// on each call.
