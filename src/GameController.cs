@@ -2023,8 +2023,7 @@ public class GameController : MonoBehaviour {
     /// </summary>
     public void additeminventory(int itemid, int itemvalue)
     {
-        bool statusd = _inventory.checkIfItemAllreadyExist(itemid, itemvalue);
-        if (statusd)
+        if (_inventory.checkIfItemAllreadyExist(itemid, itemvalue))
         {
             _inventory.updateDataBaseStroage();
         }
