@@ -243,7 +243,7 @@ public class GameController : MonoBehaviour {
     {
         rateusflag = true;
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
-        _inventory = FindObjectOfType<PlayerInventory>().GetComponent<PlayerInventory>().inventory.GetComponent<Inventory>();
+        _inventory = FindObjectOfType<PlayerInventory>().inventory.GetComponent<Inventory>();
         fps = GameObject.FindGameObjectWithTag("Player").GetComponent<FPSPlayer>();
         StoneList = new List<GameObject>();
         WoodList = new List<GameObject>();
@@ -702,7 +702,7 @@ public class GameController : MonoBehaviour {
         {
             if (PlayerModels[i].activeSelf)
             {
-                CharacterImage.sprite = Resources.Load<Sprite>("Characters/" + "" + (i+1));
+                CharacterImage.sprite = Resources.Load<Sprite>("Characters/" + (i+1));
             }
         }
     }
@@ -1894,7 +1894,7 @@ public class GameController : MonoBehaviour {
         {
             // If the inspector reference is empty, the asset named InventoryStorage is loaded from
             // Resources instead.
-            inventStroage = (ItemDataBaseList)Resources.Load("InventoryStorage");
+            inventStroage = Resources.Load<ItemDataBaseList>("InventoryStorage");
         }
         inventStroage.itemList.Clear();
         for (int i = 0; i < InventoryPannel.transform.GetChild(1).childCount; i++)
