@@ -1929,8 +1929,7 @@ public class GameController : MonoBehaviour {
     {
         string loaded = PlayerPrefs.GetString("DataInventory");
         Item[] newItemLists = JsonHelper.FromJson<Item>(loaded);
-        List<Item> itemvalue = newItemLists.OfType<Item>().ToList();
-        foreach (var element in itemvalue)
+        foreach (var element in newItemLists)
         {
             UnityEngine.Debug.Log("Got: " + element.itemDesc);
         }
