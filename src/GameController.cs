@@ -1786,33 +1786,33 @@ public class GameController : MonoBehaviour {
     {
         for (int k = 0; k < Items.Length; k++)
         {
-            int num = Itemsamount[k];
+            int remaining = Itemsamount[k];
 
             for (int i = 0; i < InventoryPannel.transform.GetChild(1).childCount; i++)
             {
                 Transform t = InventoryPannel.transform.GetChild(1).GetChild(i);
                 if (t.childCount != 0)
                 {
-                    // Once num reaches zero or below, this test stops matching, so later stacks
-                    // with the same name are left untouched.
-                    if (t.transform.GetChild(0).GetComponent<ItemOnObject>().item.itemName == Items[k] && num > 0)
+                    // Once remaining reaches zero or below, this test stops matching, so later
+                    // stacks with the same name are left untouched.
+                    if (t.transform.GetChild(0).GetComponent<ItemOnObject>().item.itemName == Items[k] && remaining > 0)
                     {
-                        if (t.transform.GetChild(0).GetComponent<ItemOnObject>().item.itemValue <= num)
+                        if (t.transform.GetChild(0).GetComponent<ItemOnObject>().item.itemValue <= remaining)
                         {
 
-                            num -= t.transform.GetChild(0).GetComponent<ItemOnObject>().item.itemValue;
+                            remaining -= t.transform.GetChild(0).GetComponent<ItemOnObject>().item.itemValue;
                             // Removed at once, so a count run in the same frame, such as the
                             // availability labels after a craft, no longer sees this stack.
                             DestroyImmediate(t.transform.GetChild(0).gameObject);
 
                         }
-                        else if (t.transform.GetChild(0).GetComponent<ItemOnObject>().item.itemValue > num)
+                        else if (t.transform.GetChild(0).GetComponent<ItemOnObject>().item.itemValue > remaining)
                         {
-                            // num goes negative here, which ends matching for this item name. The
-                            // stack keeps its old value minus the amount still owed.
-                            int temp = num;
-                            num = num - t.transform.GetChild(0).GetComponent<ItemOnObject>().item.itemValue;
-                            t.transform.GetChild(0).GetComponent<ItemOnObject>().item.itemValue -= temp;
+                            // remaining goes negative here, which ends matching for this item
+                            // name. The stack keeps its old value minus the amount still owed.
+                            int owed = remaining;
+                            remaining = remaining - t.transform.GetChild(0).GetComponent<ItemOnObject>().item.itemValue;
+                            t.transform.GetChild(0).GetComponent<ItemOnObject>().item.itemValue -= owed;
                         }
                     }
                 }
