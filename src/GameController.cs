@@ -1993,9 +1993,9 @@ public class GameController : MonoBehaviour {
     /// </summary>
     IEnumerator LoadingFun(string SceneName)
     {
-        int temp = UnityEngine.Random.Range(1, 5);
-        HintsLoading(temp);
-        LoadingImage.sprite = Resources.Load<Sprite>("Loading/" + temp);
+        int hintno = UnityEngine.Random.Range(1, 5);
+        HintsLoading(hintno);
+        LoadingImage.sprite = Resources.Load<Sprite>("Loading/" + hintno);
         LoadingImage.gameObject.SetActive(true);
         // The short wait lets the loading image draw before the scene load starts.
         yield return new WaitForSeconds(0.5f);
@@ -2784,21 +2784,21 @@ public class GameController : MonoBehaviour {
             knifflag = true;
             setweapons();
             JumpArrowTutorial.SetActive(true);
-            Color temp = InventoryPannel.GetComponent<Image>().color;
-            temp.a = 255;
-            InventoryPannel.GetComponent<Image>().color = temp;
+            Color inventorycolor = InventoryPannel.GetComponent<Image>().color;
+            inventorycolor.a = 255;
+            InventoryPannel.GetComponent<Image>().color = inventorycolor;
 
-            Color temp1 = CraftDlg.transform.GetChild(0).GetComponent<Image>().color;
-            temp1.a = 255;
-            CraftDlg.transform.GetChild(0).GetComponent<Image>().color = temp1;
+            Color craftcolor = CraftDlg.transform.GetChild(0).GetComponent<Image>().color;
+            craftcolor.a = 255;
+            CraftDlg.transform.GetChild(0).GetComponent<Image>().color = craftcolor;
 
-            Color temp2 = InappDialoug.GetComponent<Image>().color;
-            temp2.a = 255;
-            InappDialoug.GetComponent<Image>().color = temp2;
+            Color inappcolor = InappDialoug.GetComponent<Image>().color;
+            inappcolor.a = 255;
+            InappDialoug.GetComponent<Image>().color = inappcolor;
 
-            Color temp3 = TaskDlg.GetComponent<Image>().color;
-            temp3.a = 255;
-            TaskDlg.GetComponent<Image>().color = temp3;
+            Color taskcolor = TaskDlg.GetComponent<Image>().color;
+            taskcolor.a = 255;
+            TaskDlg.GetComponent<Image>().color = taskcolor;
 
             for (int i = 4; i < tutorialButtons.Length; i++)
             {
