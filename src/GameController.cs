@@ -2500,7 +2500,7 @@ public class GameController : MonoBehaviour {
         {
             OpenBar.Play("CloseBar");
             OpenBarFlag = true;
-            OpenBar.gameObject.transform.GetChild(1).GetChild(0).localScale = new Vector3(1f, 1f, 1f);
+            OpenBar.gameObject.transform.GetChild(1).GetChild(0).localScale = Vector3.one;
         }
     }
 

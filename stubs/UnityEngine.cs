@@ -175,7 +175,7 @@ namespace UnityEngine
         public Transform parent;
         internal List<Transform> children = new List<Transform>();
         public Vector3 position;
-        public Vector3 localScale = new Vector3(1f, 1f, 1f);
+        public Vector3 localScale = Vector3.one;
 
         public int childCount
         {
@@ -295,6 +295,11 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
             this.z = z;
+        }
+
+        public static Vector3 one
+        {
+            get { return new Vector3(1f, 1f, 1f); }
         }
 
         public static float Distance(Vector3 a, Vector3 b)
